@@ -104,6 +104,7 @@ public class GameController_script : MonoBehaviour {
 
 	public void pauseGame()
 	{
+		GamePaused = true;
 		playerMovements_H.pauseGame();
 
 
@@ -112,6 +113,7 @@ public class GameController_script : MonoBehaviour {
 
 	public void unPauseGame()
 	{
+		GamePaused = false;
 		playerMovements_H.startGame(2);
 	}
 	

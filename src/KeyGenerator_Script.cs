@@ -110,8 +110,8 @@ public class KeyGenerator_Script : MonoBehaviour {
 		else
 		{
 			k.position = kPList_p[currentKPindex%kPList_p.Length];
+			k.rotation = kPList_q[currentKPindex%kPList_p.Length];
 		}
-		k.rotation = kPList_q[currentKPindex%kPList_p.Length];
 		
 		currentKPindex++;
 	}

@@ -22,7 +22,7 @@ public class Menu_Script : MonoBehaviour {
 	void Start () {
 		
 		CurrentMenuType = MenuTypes.hud;
-		gameController = GameObject.Find("Controller").GetComponent<GameController_script>();
+		gameController = GameObject.Find("GameController").GetComponent<GameController_script>();
 		
 		// The order must match MenuTypes, since SetMenu compares the list index with the enum
 		// value.
@@ -37,6 +37,7 @@ public class Menu_Script : MonoBehaviour {
 	
 	public void SetMenu(MenuTypes menu)
 	{
+		CurrentMenuType = menu;
 		// None hides all three menus.
 		if(menu != MenuTypes.None)
 		{

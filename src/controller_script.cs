@@ -113,6 +113,7 @@ public class controller_script : MonoBehaviour {
 		// Level is 1-based; only 1 to 5 index distanceList.
 		Level = level-1;
 		distanceToRun = distanceList[Level];
+		GamesPlayed++;
 		PlayerPrefs.SetInt ("GamesPlayed", GamesPlayed);
 		PlayerPrefs.Save ();
 		Application.LoadLevel("level"+level);

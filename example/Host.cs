@@ -1,0 +1,105 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+/// <summary>
+/// The engine host's part and no more: starts the game at scene 0, runs frames, hands over from the
+/// intro camera when a level has loaded, and turns typed commands into input.
+/// </summary>
+public static class Host
+{
+	public const string Commands = "Commands: press NAME, doubletap, key NAME, wait SECONDS, text PATH, quit";
+
+	public static void Start()
+	{
+		Scenes.Register();
+		Engine.Reset();
+		Engine.LoadLevel(0);
+	}
+
+	public static void Frame()
+	{
+		Engine.Frame();
+		// The intro's animation event at its end, once the level's scripts have started.
+		if (Engine.framesSinceLoad == 1 && Application.loadedLevelName.StartsWith("level"))
+			UnityEngine.Object.FindObjectOfType<cameraAction>().startGame();
+	}
+
+	public static void Wait(float seconds)
+	{
+		for (int i = 0; i < Math.Round(seconds * 60) && !Engine.quitRequested; i++)
+			Frame();
+	}
+
+	/// <summary>
+	/// Presses the active object named name at its point on the screen of a camera that sees it: the
+	/// mouse button and a touch there for one frame, then the release.
+	/// </summary>
+	public static bool Press(string name)
+	{
+		foreach (BoxCollider box in UnityEngine.Object.FindObjectsOfType<BoxCollider>())
+			foreach (Camera cam in UnityEngine.Object.FindObjectsOfType<Camera>())
+			{
+				Vector3 p = cam.WorldToScreenPoint(box.transform.position);
+				RaycastHit hit;
+				if (box.name != name || !cam.enabled || p.z <= 0 || p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height
+					|| !Physics.Raycast(cam.ScreenPointToRay(p), out hit) || hit.transform != box.transform)
+					continue;
+				Input.SetMouse(p, true);
+				Input.SetTouches(new Touch { position = p, tapCount = 1 });
+				Frame();
+				Input.SetMouse(p, false);
+				Input.SetTouches();
+				Frame();
+				return true;
+			}
+		Console.WriteLine("Nothing named " + name + " to press");
+		return false;
+	}
+
+	/// <summary>A touch with tap count 2 for one frame, where no button is.</summary>
+	public static void DoubleTap()
+	{
+		Input.SetTouches(new Touch { position = new Vector2(Screen.width / 2, Screen.height / 2), tapCount = 2 });
+		Frame();
+		Input.SetTouches();
+	}
+
+	public static void Key(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Frame();
+		Input.SetKey(key, false);
+	}
+
+	public static string Text(string path)
+	{
+		GameObject g = GameObject.Find(path);
+		TextMesh t = g ? g.GetComponent<TextMesh>() : null;
+		return t == null ? null : t.text;
+	}
+
+	/// <summary>Carries out one typed command; false once the game is to end.</summary>
+	public static bool Run(string line)
+	{
+		string[] w = line.Trim().Split(new[] { ' ' }, 2);
+		string arg = w.Length > 1 ? w[1].Trim() : "";
+		KeyCode key;
+		float seconds;
+		if (w[0] == "press" && arg != "")
+			Press(arg);
+		else if (w[0] == "doubletap")
+			DoubleTap();
+		else if (w[0] == "key" && Enum.TryParse(arg, out key))
+			Key(key);
+		else if (w[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+			Wait(seconds);
+		else if (w[0] == "text" && arg != "")
+			Console.WriteLine(Text(arg) ?? "No text at " + arg);
+		else if (w[0] == "quit")
+			return false;
+		else if (w[0] != "")
+			Console.WriteLine(Commands);
+		return !Engine.quitRequested;
+	}
+}
