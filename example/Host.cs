@@ -33,10 +33,12 @@ public static class Host
 
 	/// <summary>
 	/// Presses the active object named name at its point on the screen of a camera that sees it: the
-	/// mouse button and a touch there for one frame, then the release.
+	/// mouse button and a touch there for one frame, then the release, and a frame for what it opened.
 	/// </summary>
 	public static bool Press(string name)
 	{
+		if (Engine.framesSinceLoad == 0)
+			Frame();
 		foreach (BoxCollider box in UnityEngine.Object.FindObjectsOfType<BoxCollider>())
 			foreach (Camera cam in UnityEngine.Object.FindObjectsOfType<Camera>())
 			{
@@ -51,18 +53,20 @@ public static class Host
 				Input.SetMouse(p, false);
 				Input.SetTouches();
 				Frame();
+				Frame();
 				return true;
 			}
 		Console.WriteLine("Nothing named " + name + " to press");
 		return false;
 	}
 
-	/// <summary>A touch with tap count 2 for one frame, where no button is.</summary>
+	/// <summary>A touch with tap count 2 for one frame, where no button is, then a frame without.</summary>
 	public static void DoubleTap()
 	{
 		Input.SetTouches(new Touch { position = new Vector2(Screen.width / 2, Screen.height / 2), tapCount = 2 });
 		Frame();
 		Input.SetTouches();
+		Frame();
 	}
 
 	public static void Key(KeyCode key)
@@ -70,6 +74,7 @@ public static class Host
 		Input.SetKey(key, true);
 		Frame();
 		Input.SetKey(key, false);
+		Frame();
 	}
 
 	public static string Text(string path)

@@ -305,7 +305,7 @@ public static class Scenes
 		keys.KeyPrefab = KeyPrefab("Key", KeyType.Normal, prefabs);
 		keys.GoldKeyPrefab = KeyPrefab("GoldKey", KeyType.Gold, prefabs);
 		for (int i = 1; i <= 600; i++)
-			Make(i + "", keys.transform, 0, 1, 2 * i);
+			Make(i + "", keys.transform, 0, 1, 2 * i).localRotation = Quaternion.Euler(0, i, 0);
 
 		Hurdle(track, "Hurdle_Jump", 12, CollistionDetaction_script.HurdleTypes.Jump);
 		Hurdle(track, "Hurdle_Slide", 19, CollistionDetaction_script.HurdleTypes.slide);
