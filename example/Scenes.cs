@@ -17,8 +17,13 @@ public static class Scenes
 	{
 		Engine.AddScene("boot", Boot);
 		Engine.AddScene("menu", Menu);
-		for (int i = 1; i <= 5; i++)
-			Engine.AddScene("level" + i, Level);
+		// Each level's track is as long as the distance the menu sets for it.
+		int[] lengths = { 1000, 2500, 5000, 7500, 10000 };
+		for (int i = 0; i < lengths.Length; i++)
+		{
+			int length = lengths[i];
+			Engine.AddScene("level" + (i + 1), () => Level(length));
+		}
 	}
 
 	static Transform Make(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
@@ -191,7 +196,7 @@ public static class Scenes
 		Label("keys", Make("Visual", Make("Keys", screen, -16, -10)));
 	}
 
-	static void Level()
+	static void Level(int length)
 	{
 		Add<GameController_script>(Make("GameController"));
 		Transform player = Make("player");
@@ -208,7 +213,7 @@ public static class Scenes
 			Make(rig, all);
 		InGameMenus();
 		InputHud();
-		Track();
+		Track(length);
 	}
 
 	static void InGameMenus()
@@ -291,10 +296,10 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// A straight track along z: 600 key points 2 apart, one hurdle of each kind, a left turn, a
-	/// checkpoint and a KeyManager.
+	/// A straight track along z: key points 2 apart beyond the level's length, one hurdle of each
+	/// kind, a left turn, a checkpoint and a KeyManager.
 	/// </summary>
-	static void Track()
+	static void Track(int length)
 	{
 		Transform track = Make("Track");
 		Transform prefabs = Make("Prefabs");
@@ -304,7 +309,7 @@ public static class Scenes
 		keys.startIndexList = new int[] { 0, 2, 4 };
 		keys.KeyPrefab = KeyPrefab("Key", KeyType.Normal, prefabs);
 		keys.GoldKeyPrefab = KeyPrefab("GoldKey", KeyType.Gold, prefabs);
-		for (int i = 1; i <= 600; i++)
+		for (int i = 1; i <= length / 2 + 100; i++)
 			Make(i + "", keys.transform, 0, 1, 2 * i).localRotation = Quaternion.Euler(0, i, 0);
 
 		Hurdle(track, "Hurdle_Jump", 12, CollistionDetaction_script.HurdleTypes.Jump);

@@ -58,6 +58,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray())
 				if (g.transform.parent == null && !g.keptOnLoad)
 					Remove(g);
+			Forget();
 			pendingLevel = -1;
 			level = index;
 			framesSinceLoad = 0;
@@ -82,14 +83,20 @@ namespace UnityEngine
 				c.destroyed = true;
 		}
 
+		/// <summary>Marks the object and its children destroyed; Forget then drops them.</summary>
 		static void Remove(GameObject g)
 		{
-			foreach (Transform child in g.transform.children.ToArray())
+			foreach (Transform child in g.transform.children)
 				Remove(child.gameObject);
 			MarkDestroyed(g);
-			objects.Remove(g);
-			scripts.RemoveAll(s => s.gameObject == g);
-			g.transform.SetParentLocal(null);
+		}
+
+		static void Forget()
+		{
+			objects.RemoveAll(g => g.destroyed);
+			scripts.RemoveAll(s => s.destroyed);
+			foreach (GameObject g in objects)
+				g.transform.children.RemoveAll(c => c.destroyed);
 		}
 
 		internal static void Call(Action message)
@@ -150,20 +157,15 @@ namespace UnityEngine
 			Physics.Step();
 			Each(s => s.update);
 			Resume(false);
-			foreach (KeyValuePair<Object, float> d in toDestroy.ToArray())
-				if (Time.time >= d.Value)
-				{
-					toDestroy.Remove(d);
-					GameObject g = d.Key as GameObject;
-					if (g != null)
-						Remove(g);
-					else if (d.Key is Component)
-					{
-						((Component)d.Key).gameObject.components.Remove((Component)d.Key);
-						scripts.Remove(d.Key as MonoBehaviour);
-						d.Key.destroyed = true;
-					}
-				}
+			List<KeyValuePair<Object, float>> due = toDestroy.FindAll(d => Time.time >= d.Value);
+			foreach (KeyValuePair<Object, float> d in due)
+			{
+				toDestroy.Remove(d);
+				if (d.Key is GameObject)
+					Remove((GameObject)d.Key);
+			}
+			if (due.Count > 0)
+				Forget();
 			Input.EndFrame();
 			if (pendingLevel >= 0)
 				LoadLevel(pendingLevel);

@@ -84,7 +84,7 @@ namespace UnityEngine
 			{
 				Transform next = null;
 				foreach (Transform c in t.children)
-					if (c.name == n && !c.destroyed)
+					if (c.gameObject.name == n && !c.destroyed)
 					{
 						next = c;
 						break;
