@@ -18,11 +18,13 @@ public abstract class Game : IDisposable
 		Start();
 	}
 
+	/// <summary>Also fails the test when a script threw.</summary>
 	public void Dispose()
 	{
 		File.Delete(prefs);
 		AppStore.answerPaidForTests(false);
 		Scenes.startingScreen = MenuSelect_Script.Screens.main;
+		Assert.Empty(Engine.errors);
 	}
 
 	/// <summary>A start of the game, as after quitting it.</summary>
