@@ -121,8 +121,7 @@ public class PlayerMovements : MonoBehaviour {
 	/// Reaching the distance: the end screen shows stars and share buttons (KilledByObs false).
 	/// </summary>
 	void finishRun(){
-		runEnded = true;
-		playerCurrentState = playerStates.idle;
+		endRun();
 		if(GameObject.Find("controller"))
 			GameObject.Find("controller").GetComponent<controller_script>().KilledByObs = false;
 		GameController_script.instance.LevelDone();
