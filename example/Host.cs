@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public static class Host
 {
-	public const string Commands = "Commands: press NAME, doubletap, key NAME, wait SECONDS, text PATH, quit";
+	public const string Commands = "Commands: press NAME, doubletap, key NAME, wait SECONDS, text PATH, drag X1 Y1 X2 Y2, where PATH, quit";
 
 	public static void Start()
 	{
@@ -77,6 +77,23 @@ public static class Host
 		Frame();
 	}
 
+	/// <summary>Mouse button 0 down at (x1, y1) for one frame, held at (x2, y2) for half a second, then released.</summary>
+	public static void Drag(float x1, float y1, float x2, float y2)
+	{
+		Input.SetMouse(new Vector3(x1, y1, 0), true);
+		Frame();
+		Input.SetMouse(new Vector3(x2, y2, 0), true);
+		Wait(0.5f);
+		Input.SetMouse(new Vector3(x2, y2, 0), false);
+		Frame();
+	}
+
+	public static string Where(string path)
+	{
+		GameObject g = GameObject.Find(path);
+		return g ? "position " + g.transform.position + " scale " + g.transform.localScale : null;
+	}
+
 	public static string Text(string path)
 	{
 		GameObject g = GameObject.Find(path);
@@ -91,6 +108,7 @@ public static class Host
 		string arg = w.Length > 1 ? w[1].Trim() : "";
 		KeyCode key;
 		float seconds;
+		float[] p = Array.ConvertAll(arg.Split(' ', StringSplitOptions.RemoveEmptyEntries), a => float.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN);
 		if (w[0] == "press" && arg != "")
 			Press(arg);
 		else if (w[0] == "doubletap")
@@ -101,6 +119,10 @@ public static class Host
 			Wait(seconds);
 		else if (w[0] == "text" && arg != "")
 			Console.WriteLine(Text(arg) ?? "No text at " + arg);
+		else if (w[0] == "drag" && p.Length == 4 && !Array.Exists(p, float.IsNaN))
+			Drag(p[0], p[1], p[2], p[3]);
+		else if (w[0] == "where" && arg != "")
+			Console.WriteLine(Where(arg) ?? "Nothing at " + arg);
 		else if (w[0] == "quit")
 			return false;
 		else if (w[0] != "")
