@@ -122,8 +122,8 @@ public class PlayerMovements : MonoBehaviour {
 	/// </summary>
 	void finishRun(){
 		endRun();
-		if(GameObject.Find("controller"))
-			GameObject.Find("controller").GetComponent<controller_script>().KilledByObs = false;
+		if(GameController_script.instance.controller)
+			GameController_script.instance.controller.KilledByObs = false;
 		GameController_script.instance.LevelDone();
 	}
 

@@ -233,11 +233,7 @@ public class MenuTests : Game
 	public void TutorialSwipeSnapsToAPage()
 	{
 		Press("Rules", "Tutorial");
-		Input.SetMouse(new Vector3(600, 240, 0), true);
-		Host.Frame();
-		Input.SetMouse(new Vector3(300, 240, 0), true);
-		Host.Wait(0.5f);
-		Input.SetMouse(new Vector3(300, 240, 0), false);
+		Host.Drag(600, 240, 300, 240);
 		Host.Wait(3);
 		Assert.InRange(GameObject.Find("Menu/TutorialScreen/Pages").transform.localPosition.x, -15.5f, -14.5f);
 		Host.Key(KeyCode.Escape);
