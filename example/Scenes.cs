@@ -305,12 +305,12 @@ public static class Scenes
 		Transform prefabs = Make("Prefabs");
 		prefabs.gameObject.SetActive(false);
 
-		KeyGenerator_Script keys = Add<KeyGenerator_Script>(Make("KeyGenerator", track));
+		KeyGenerator_Script keys = Add<KeyGenerator_Script>(Make("KeyGenerator", track, 0, 1));
 		keys.startIndexList = new int[] { 0, 2, 4 };
 		keys.KeyPrefab = KeyPrefab("Key", KeyType.Normal, prefabs);
 		keys.GoldKeyPrefab = KeyPrefab("GoldKey", KeyType.Gold, prefabs);
 		for (int i = 1; i <= length / 2 + 100; i++)
-			Make(i + "", keys.transform, 0, 1, 2 * i).localRotation = Quaternion.Euler(0, i, 0);
+			Make(i + "", keys.transform, 0, 0, 2 * i).localRotation = Quaternion.Euler(0, i, 0);
 
 		Hurdle(track, "Hurdle_Jump", 12, CollistionDetaction_script.HurdleTypes.Jump);
 		Hurdle(track, "Hurdle_Slide", 19, CollistionDetaction_script.HurdleTypes.slide);

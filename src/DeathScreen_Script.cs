@@ -121,11 +121,13 @@ public class DeathScreen_Script : MonoBehaviour {
 		}
 		if(index == 2){ //facebook
 			print("FaceBook");
-			pluginManager.PostFacebookMassage("Collected "+ GameController_script.instance.star + " keys and earned "+starsCollected+" stars.");
+			if(pluginManager != null)
+				pluginManager.PostFacebookMassage("Collected "+ GameController_script.instance.star + " keys and earned "+starsCollected+" stars.");
 		}
 		if(index == 3){ //twitter
 			print("Twitter");
-			pluginManager.PostTwitterMassage("Collected "+ GameController_script.instance.star + " keys and earned "+starsCollected+" stars");
+			if(pluginManager != null)
+				pluginManager.PostTwitterMassage("Collected "+ GameController_script.instance.star + " keys and earned "+starsCollected+" stars");
 		}
 	}
 	

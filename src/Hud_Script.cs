@@ -121,8 +121,10 @@ public class Hud_Script : MonoBehaviour {
 		if(index == 3){ //powerUp3
 			print("DoubleLife PowerUp");
 			toggleButton(index);
-			controller.powerupCount[index-1]--;
-			controller.savePowerups();
+			if(controller != null){
+				controller.powerupCount[index-1]--;
+				controller.savePowerups();
+			}
 			PlayerMovements_H.activatePowerUp(index-1);
 			Transform timer = buttonTlist[index].parent.Find("Timer").transform;
 			timer.localScale = new Vector3(1,1,1);
@@ -135,8 +137,10 @@ public class Hud_Script : MonoBehaviour {
 		startTimer(PowerupIndex);
 		// The count is decreased and saved before restacking, so a button whose count reaches 0 is
 		// moved out of view.
-		controller.powerupCount[PowerupIndex]--;
-		controller.savePowerups();
+		if(controller != null){
+			controller.powerupCount[PowerupIndex]--;
+			controller.savePowerups();
+		}
 		stackPowerUps();
 	}
 	/// <summary>

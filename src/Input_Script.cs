@@ -54,6 +54,7 @@ public class Input_Script : MonoBehaviour {
 		tapTime += Time.deltaTime;
 		if( tapTime > 0.4f) {
 			tapCount = 0;
+			tapTime = 0;
 		}
 		
 		
@@ -95,7 +96,8 @@ public class Input_Script : MonoBehaviour {
 				}
 				else if(hit.transform == pauseButtonTransform)
 				{
-					Application.LoadLevel(Application.loadedLevelName);
+					GameController_script.instance.pauseGame();
+					FindObjectOfType<InGameMenuSelect_Script>().changeScreen(InGameMenuSelect_Script.Screens.pause);
 				}
 				
 				

@@ -66,8 +66,8 @@ public class KeyGenerator_Script : MonoBehaviour {
 		{
 			Transform newK = Instantiate(KeyPrefab) as Transform;
 			newK.parent = transform;
-			newK.localPosition = kPList_p[i];
-			newK.localRotation = kPList_q[i];
+			newK.position = kPList_p[i];
+			newK.rotation = kPList_q[i];
 			newK.name = "Key_"+currentKPindex;
 			currentKPindex++;
 		}
@@ -111,9 +111,8 @@ public class KeyGenerator_Script : MonoBehaviour {
 		{
 			k.position = kPList_p[currentKPindex%kPList_p.Length];
 			k.rotation = kPList_q[currentKPindex%kPList_p.Length];
+			currentKPindex++;
 		}
-		
-		currentKPindex++;
 	}
 	
 	KeyType getKeyType(Transform key)

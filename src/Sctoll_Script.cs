@@ -40,6 +40,7 @@ public class Sctoll_Script : MonoBehaviour
 				scrollFlag=2;
 				startingMousePosition = Input.mousePosition.y;
 				startingTransformPosition = transform.localPosition.y;
+				prevWantedTransformPosition = startingTransformPosition;
 			}
 			else if(scrollFlag==2)
 			{

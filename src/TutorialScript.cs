@@ -153,6 +153,7 @@ public class TutorialScript : MonoBehaviour {
 				scrollFlag=2;
 				startingMousePosition=Input.mousePosition.x;
 				startingTransformPosition=scrollGroup.localPosition.x;
+				prevWantedTransformPosition=startingTransformPosition;
 			}
 
 
@@ -203,7 +204,7 @@ public class TutorialScript : MonoBehaviour {
 			// -30, the start of page 2.
 			wantedTransformPosition = (Mathf.Round(lastWantedPosition/15f))*15;
 				
-				lastWantedPosition-= 2* Time.deltaTime;
+				lastWantedPosition = Mathf.MoveTowards(lastWantedPosition, wantedTransformPosition, 2* Time.deltaTime);
 			wantedTransformPosition = Mathf.Clamp(wantedTransformPosition,screensCount*-15,0);
 			// The slower lerp rate of 3 gives an eased settle, while 25 makes the group follow the
 			// finger closely.

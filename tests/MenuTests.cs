@@ -225,6 +225,12 @@ public class MenuTests : Game
 		Input.SetMouse(new Vector3(400, 340, 0), false);
 		Host.Wait(2);
 		Assert.InRange(panel.localPosition.y, 11, 13);
+		// A brief tap starts no flick.
+		Input.SetMouse(new Vector3(400, 240, 0), true);
+		Host.Wait(2 / 60f);
+		Input.SetMouse(new Vector3(400, 240, 0), false);
+		Host.Wait(1);
+		Assert.InRange(panel.localPosition.y, 11, 15);
 		Press("Tutorial");
 		Assert.True(Shown("Menu/TutorialScreen"));
 	}
@@ -235,6 +241,12 @@ public class MenuTests : Game
 		Press("Rules", "Tutorial");
 		Host.Drag(600, 240, 300, 240);
 		Host.Wait(3);
+		Assert.InRange(GameObject.Find("Menu/TutorialScreen/Pages").transform.localPosition.x, -15.5f, -14.5f);
+		// Left alone, or tapped briefly, it stays on its page.
+		Input.SetMouse(new Vector3(400, 240, 0), true);
+		Host.Wait(2 / 60f);
+		Input.SetMouse(new Vector3(400, 240, 0), false);
+		Host.Wait(10);
 		Assert.InRange(GameObject.Find("Menu/TutorialScreen/Pages").transform.localPosition.x, -15.5f, -14.5f);
 		Host.Key(KeyCode.Escape);
 		Assert.True(Shown("Menu/MainScreen"));

@@ -50,7 +50,7 @@ public class RunTests : Game
 	}
 
 	[Fact]
-	public void ButtonsJumpSlideAndRecordTurnsAndInputPauseReloads()
+	public void ButtonsJumpSlideAndRecordTurnsAndInputPausePauses()
 	{
 		Play();
 		Press("Jump_Button");
@@ -64,8 +64,13 @@ public class RunTests : Game
 		Press("Right_Button");
 		Assert.Equal(PlayerMovements.directions.right, Player.turnDirection);
 		Press("Pause_Button");
-		Assert.True(Z < 1);
-		Assert.Equal("level1", Application.loadedLevelName);
+		float z = Z;
+		Host.Wait(1);
+		Assert.Equal(z, Z);
+		Assert.Equal(1, InGameScreen);
+		Press("Resume");
+		Host.Wait(0.5f);
+		Assert.True(Z > z);
 	}
 
 	[Theory]
@@ -165,6 +170,7 @@ public class RunTests : Game
 		Play();
 		KeyGenerator_Script keys = Find<KeyGenerator_Script>("Track/KeyGenerator");
 		Transform key = keys.transform.Find("Key_" + keys.startIndex);
+		Assert.Equal(keys.kPList_p[keys.startIndex], key.position);
 		RunTo(key.position.z);
 		Assert.Equal(1, GC.star);
 		Assert.Equal("1", HudKeys);
