@@ -36,13 +36,13 @@ public class CamController : MonoBehaviour {
 		camHandle= GameObject.Find("camHandle").transform;
 
 
-		thisTransform.position= playerCamPoint.position+new Vector3(0,0,0);
+		thisTransform.position= playerCamPoint.position;
 	}
 
 
 	public void init()
 	{
-			thisTransform.position= playerCamPoint.position+new Vector3(0,0,0);
+			thisTransform.position= playerCamPoint.position;
 	}
 	
 	/// <summary>
@@ -59,7 +59,7 @@ public class CamController : MonoBehaviour {
 		camXRot = 14;
 
 
-		thisTransform.position = Vector3.Lerp(thisTransform.position,playerCamPoint.position+new Vector3(0,CamHeight,0),Time.deltaTime*smooth/1);
+		thisTransform.position = Vector3.Lerp(thisTransform.position,playerCamPoint.position+new Vector3(0,CamHeight,0),Time.deltaTime*smooth);
 
 		
 	}

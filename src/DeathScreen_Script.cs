@@ -26,8 +26,8 @@ public class DeathScreen_Script : MonoBehaviour {
 		Chartboost.showInterstitial(CBLocation.GameOver);
 		print("death INIT");
 		if(GameObject.Find("controller")){
-			controller = GameObject.Find("controller").GetComponent<controller_script>() as controller_script;
-			pluginManager = GameObject.Find("PluginManager").GetComponent<PluginManager>() as PluginManager;
+			controller = GameObject.Find("controller").GetComponent<controller_script>();
+			pluginManager = GameObject.Find("PluginManager").GetComponent<PluginManager>();
 			TextTlist[1].text = "" + (int)GameController_script.instance.distance;
 			// The target shown is half of distanceToRun, e.g. 4000 gives "/2000".
 			TextTlist[2].text = "" + GameController_script.instance.star + "/" + (controller.distanceToRun/2f);

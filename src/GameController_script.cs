@@ -69,10 +69,9 @@ public class GameController_script : MonoBehaviour {
 
 	public void ResetGame()
 	{
-		bool newHighScore = false;
 		if(loadedFromMenu)
 		{
-			newHighScore= controller.saveGameAtFail(star);
+			controller.saveGameAtFail(star);
 		}
 
 		GameObject.Find("Scenes").GetComponent<Scenemanager>().startFailScene(selectedRunner);

@@ -126,7 +126,7 @@ public class Hud_Script : MonoBehaviour {
 				controller.savePowerups();
 			}
 			PlayerMovements_H.activatePowerUp(index-1);
-			Transform timer = buttonTlist[index].parent.Find("Timer").transform;
+			Transform timer = buttonTlist[index].parent.Find("Timer");
 			timer.localScale = new Vector3(1,1,1);
 			timer.Find("TimerFrame").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(1,1);
 			stackPowerUps();
@@ -151,14 +151,14 @@ public class Hud_Script : MonoBehaviour {
 		float xLocan = 13;
 		if(controller != null){
 		for(int i = 0; i < 3; i++){
-			Vector3 Locan = buttonTlist[i+1].parent.transform.localPosition;
+			Vector3 Locan = buttonTlist[i+1].parent.localPosition;
 			if(controller.powerupCount[i] != 0){
 				Locan.y = xLocan;
 				xLocan -= 2.5f;
 			} else
 				Locan.y = 50;
-			buttonTlist[i+1].parent.transform.localPosition = Locan;
-			buttonTlist[i+1].parent.Find("Count").GetComponent<TextMesh>().text = ""+(controller.powerupCount[i])+"";
+			buttonTlist[i+1].parent.localPosition = Locan;
+			buttonTlist[i+1].parent.Find("Count").GetComponent<TextMesh>().text = ""+controller.powerupCount[i];
 		}
 		}
 	}
@@ -169,7 +169,7 @@ public class Hud_Script : MonoBehaviour {
 	public void resetDoubleLife(){
 		toggleButton(3);
 		PlayerMovements_H.deActivatePowerUp(2);
-		Transform timer = buttonTlist[3].parent.Find("Timer").transform;
+		Transform timer = buttonTlist[3].parent.Find("Timer");
 		timer.localScale = new Vector3(0,1,1);
 		timer.Find("TimerFrame").GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(0,1);
 	}
@@ -191,7 +191,7 @@ public class Hud_Script : MonoBehaviour {
 		// Despite its name this holds the end time. learpTime runs from 1 down to 0 over the
 		// duration, e.g. halfway through a 10 s run it is 0.5.
 		float startTime = Time.time + duration;
-		Transform timerTransfomr = buttonTlist[index+1].parent.Find("Timer").transform;
+		Transform timerTransfomr = buttonTlist[index+1].parent.Find("Timer");
 		Material ButtonTimeMat = timerTransfomr.Find("TimerFrame").GetComponent<MeshRenderer>().material;
 		toggleButton(index+1);
 		while(true){

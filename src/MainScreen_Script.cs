@@ -11,7 +11,7 @@ public class MainScreen_Script : MonoBehaviour {
 	void Start () {
 		activeButton = null;
 		if(GameObject.Find("controller"))
-					controller = GameObject.Find("controller").GetComponent<controller_script>() as controller_script;
+					controller = GameObject.Find("controller").GetComponent<controller_script>();
 	}
 	
 	public void init () {

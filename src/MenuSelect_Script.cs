@@ -37,7 +37,7 @@ public class MenuSelect_Script : MonoBehaviour {
 		// Without the controller, scene 0 loads. The code still continues in this frame and builds
 		// the runners.
 		if(GameObject.Find("controller")){
-					controller = GameObject.Find("controller").GetComponent<controller_script>() as controller_script;
+					controller = GameObject.Find("controller").GetComponent<controller_script>();
 		} else {
 			Application.LoadLevel(0);
 		}
@@ -69,7 +69,7 @@ public class MenuSelect_Script : MonoBehaviour {
 		(MenuList[i]).gameObject.SetActive(true);
 
         // The main screen refreshes its sound state every time it is shown.
-        if ((int)s == 0)
+        if (s == Screens.main)
             (MenuList[i]).GetComponent<MainScreen_Script>().init();
 
 		//pass to the new screen all the info it might need

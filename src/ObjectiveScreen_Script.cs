@@ -45,9 +45,9 @@ public class ObjectiveScreen_Script : MonoBehaviour
         PowerupSlots[1] = transform.Find("Powerups/Giant/Count").GetComponent<TextMesh>();
         PowerupSlots[2] = transform.Find("Powerups/DoubleLife/Count").GetComponent<TextMesh>();
 
-        transform.Find("Powerups/Magnet/Price").GetComponent<TextMesh>().text = PowerupPriceListText[0] + "";
-        transform.Find("Powerups/Giant/Price").GetComponent<TextMesh>().text = PowerupPriceListText[1] + "";
-        transform.Find("Powerups/DoubleLife/Price").GetComponent<TextMesh>().text = PowerupPriceListText[2] + "";
+        transform.Find("Powerups/Magnet/Price").GetComponent<TextMesh>().text = PowerupPriceListText[0];
+        transform.Find("Powerups/Giant/Price").GetComponent<TextMesh>().text = PowerupPriceListText[1];
+        transform.Find("Powerups/DoubleLife/Price").GetComponent<TextMesh>().text = PowerupPriceListText[2];
         for (int i = 0; i < 5; i++)
         {
             levelsGroups[i] = transform.Find("Level" + (i + 1));
@@ -335,14 +335,14 @@ public class ObjectiveScreen_Script : MonoBehaviour
         // one shifts the power-ups left and brings the bars back to x 0.
         if (!menuSelectScript_H.runnersList[index].runnerLooked)
         {
-            transform.Find("Powerups").transform.localPosition = new Vector3(0, 0, 0);
+            transform.Find("Powerups").localPosition = new Vector3(0, 0, 0);
             Vector3 temp = transform.Find("bars").position;
             temp.x = 500;
             transform.Find("bars").position = temp;
         }
         else
         {
-            transform.Find("Powerups").transform.localPosition = new Vector3(-100, 0, 0);
+            transform.Find("Powerups").localPosition = new Vector3(-100, 0, 0);
             Vector3 temp = transform.Find("bars").position;
             temp.x = 0;
             transform.Find("bars").position = temp;
@@ -381,7 +381,6 @@ public class ObjectiveScreen_Script : MonoBehaviour
                 levelsGroups[index].Find("star" + (j + 1)).GetComponent<MeshRenderer>().material.mainTexture = starOn;
             }
         }
-        index = 0;
         // Power-up counts are global to the controller, not per runner, but are refreshed here
         // with each runner change.
         for (index = 0; index < PowerupSlots.Length; index++)

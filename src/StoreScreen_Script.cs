@@ -29,7 +29,7 @@ public class StoreScreen_Script : MonoBehaviour {
 			for(int i=1;i<buttonTlist.Length;i++)
 			{
 				buttonTlist[i].parent.Find("Title").GetComponent<TextMesh>().text = hPluginManager.keyList[i-1]+" Keys";
-				buttonTlist[i].parent.Find("Prize").GetComponent<TextMesh>().text = hPluginManager.priceList[i-1]+"";
+				buttonTlist[i].parent.Find("Prize").GetComponent<TextMesh>().text = hPluginManager.priceList[i-1];
 			}
 		}
 	}
