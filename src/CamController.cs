@@ -8,7 +8,7 @@ public class CamController : MonoBehaviour {
 	
 	Transform player;
 	Transform playerCamPoint;
-	Transform viewPont;
+	Transform viewPoint;
 	Vector3 camStartPos;
 
 	Transform thisTransform;
@@ -25,7 +25,7 @@ public class CamController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		player = GameObject.Find("player/shadow").transform;
-		viewPont = player.Find("camViewPoint");
+		viewPoint = player.Find("camViewPoint");
 		playerCamPoint = player.Find("camPointer");
 		
 		camStartPos = transform.position;
@@ -52,7 +52,7 @@ public class CamController : MonoBehaviour {
 	void FixedUpdate () {
 
 
-		Quaternion currentCamRot = Quaternion.LookRotation(viewPont.position- transform.position);
+		Quaternion currentCamRot = Quaternion.LookRotation(viewPoint.position- transform.position);
 		
 		transform.rotation = Quaternion.Slerp(transform.rotation, currentCamRot, Time.deltaTime * smooth*2);
 		
@@ -81,7 +81,7 @@ public class CamController : MonoBehaviour {
 	public void setNetCam()
 	{
 		print("setNetCam");
-		viewPont.localPosition = new Vector3(0,1.5f,0);
+		viewPoint.localPosition = new Vector3(0,1.5f,0);
 
 	}
 
@@ -92,7 +92,7 @@ public class CamController : MonoBehaviour {
 	public void setDeathCam()
 	{
 		print("DeathCamSet");
-		viewPont.localPosition = new Vector3(0,2.5f,0);
+		viewPoint.localPosition = new Vector3(0,2.5f,0);
 		transform.position = camStartPos;
 	}
 }

@@ -19,16 +19,16 @@ public class CollistionDetaction_script : MonoBehaviour {
 	public HurdleTypes type;
 	
 	
-	bool colltionFlag;
+	bool collisionFlag;
 	
 	/// <summary>
 	/// Having hearts left makes the HUD reset the double life, and the caller then ignores this
 	/// hit.
 	/// </summary>
-	bool checkHearts(PlayerMovements playerMovment)
+	bool checkHearts(PlayerMovements playerMovement)
 	{
-		print("Hearts = "+playerMovment.hearts);
-		if(playerMovment.hearts>0)
+		print("Hearts = "+playerMovement.hearts);
+		if(playerMovement.hearts>0)
 		{
 			GameObject.Find("Hud+Menu/MenuGroup/Hud").GetComponent<Hud_Script>().resetDoubleLife();
 			return true;
@@ -45,37 +45,37 @@ public class CollistionDetaction_script : MonoBehaviour {
 	{
 		// The flag blocks repeated contacts; it is cleared at once, or 10 seconds later when a
 		// heart absorbed the hit.
-		if(c.gameObject.tag.Contains("MainCollider")&&!colltionFlag)
+		if(c.gameObject.tag.Contains("MainCollider")&&!collisionFlag)
 		{
 
-			colltionFlag=true;
+			collisionFlag=true;
 			// The main collider sits two levels below the object that holds PlayerMovements.
-			PlayerMovements playerMovment=c.gameObject.transform.parent.parent.GetComponent<PlayerMovements>();
+			PlayerMovements playerMovement=c.gameObject.transform.parent.parent.GetComponent<PlayerMovements>();
 			// A huge player passes through every obstacle type.
-			if(playerMovment.isPlayerHuge)
+			if(playerMovement.isPlayerHuge)
 			{
-				colltionFlag=false;
+				collisionFlag=false;
 				return;
 			}
 
 			if(type== HurdleTypes.slide)
 			{
-			if(playerMovment.playerCurrentState!= PlayerMovements.playerStates.sliding)
+			if(playerMovement.playerCurrentState!= PlayerMovements.playerStates.sliding)
 				{
-					if(checkHearts(playerMovment))
+					if(checkHearts(playerMovement))
 					{
 						StartCoroutine("deactivateColider");
 						return;
 					}
 					else
-						playerMovment.killPlayer();
+						playerMovement.killPlayer();
 				}
 			}
 			else if(type== HurdleTypes.Jump)
 			{
-				if(playerMovment.playerCurrentState!=PlayerMovements.playerStates.jumping)
+				if(playerMovement.playerCurrentState!=PlayerMovements.playerStates.jumping)
 				{
-					if(checkHearts(playerMovment))
+					if(checkHearts(playerMovement))
 					{
 						StartCoroutine("deactivateColider");
 						return;
@@ -85,17 +85,17 @@ public class CollistionDetaction_script : MonoBehaviour {
 						print("===>"+transform.parent.tag+"++"+transform.parent.name);
 						if(transform.parent.name=="sandtrap")
 						{
-							playerMovment.killBySand(transform.position);
+							playerMovement.killBySand(transform.position);
 						}
 						else if(transform.parent.tag=="net")
 						{
 							transform.parent.animation.Play("trigger");
 							transform.parent.gameObject.SetActive(false);
-							playerMovment.killByNet();
+							playerMovement.killByNet();
 						}
 						else
 						{
-							playerMovment.killPlayer();
+							playerMovement.killPlayer();
 						}
 					}
 
@@ -104,29 +104,29 @@ public class CollistionDetaction_script : MonoBehaviour {
 			else if(type== HurdleTypes.slideAndJump)
 			{
 				// This obstacle is passed by either jumping or sliding; only a plain run fails.
-				if(playerMovment.playerCurrentState== PlayerMovements.playerStates.running)
+				if(playerMovement.playerCurrentState== PlayerMovements.playerStates.running)
 				{
-					if(checkHearts(playerMovment))
+					if(checkHearts(playerMovement))
 					{
 						StartCoroutine("deactivateColider");
 						return;
 					}
 					else
-						playerMovment.killPlayer();
+						playerMovement.killPlayer();
 				}
 			}
 			else if(type == HurdleTypes.DeathOnCollision)
 			{
-				if(checkHearts(playerMovment))
+				if(checkHearts(playerMovement))
 				{
 					StartCoroutine("deactivateColider");
 					return;
 				}
 				else
-					playerMovment.killPlayer();
+					playerMovement.killPlayer();
 			}
 
-			colltionFlag=false;
+			collisionFlag=false;
 		}
 		
 		
@@ -138,7 +138,7 @@ public class CollistionDetaction_script : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(10);
 		
-		colltionFlag=false;	
+		collisionFlag=false;	
 	}
 	
 }

@@ -57,13 +57,13 @@ public class GameController_script : MonoBehaviour {
 		// just one is visible.
 		for(int p=0;p<runnerNames.Length;p++)
 		{
-			Transform playerTurtle = GameObject.Find("Scenes/Scene01_all/"+runnerNames[p]).transform;
-			playerTurtle.position+=new Vector3(0,-100,0);
+			Transform runnerRig = GameObject.Find("Scenes/Scene01_all/"+runnerNames[p]).transform;
+			runnerRig.position+=new Vector3(0,-100,0);
 		}
 
 		// selectedRunner must be 0 to 4 to index runnerNames.
-		Transform selectedPlayerTutle = GameObject.Find("Scenes/Scene01_all/"+runnerNames[selectedRunner]).transform;
-		selectedPlayerTutle.position+=new Vector3(0,100,0);
+		Transform selectedRunnerRig = GameObject.Find("Scenes/Scene01_all/"+runnerNames[selectedRunner]).transform;
+		selectedRunnerRig.position+=new Vector3(0,100,0);
 		
 	}
 

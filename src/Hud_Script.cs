@@ -148,16 +148,16 @@ public class Hud_Script : MonoBehaviour {
 	/// go to y 50. Does nothing when controller is null.
 	/// </summary>
 	void stackPowerUps(){
-		float xLocan = 13;
+		float yLocation = 13;
 		if(controller != null){
 		for(int i = 0; i < 3; i++){
-			Vector3 Locan = buttonTlist[i+1].parent.localPosition;
+			Vector3 location = buttonTlist[i+1].parent.localPosition;
 			if(controller.powerupCount[i] != 0){
-				Locan.y = xLocan;
-				xLocan -= 2.5f;
+				location.y = yLocation;
+				yLocation -= 2.5f;
 			} else
-				Locan.y = 50;
-			buttonTlist[i+1].parent.localPosition = Locan;
+				location.y = 50;
+			buttonTlist[i+1].parent.localPosition = location;
 			buttonTlist[i+1].parent.Find("Count").GetComponent<TextMesh>().text = ""+controller.powerupCount[i];
 		}
 		}
@@ -185,24 +185,23 @@ public class Hud_Script : MonoBehaviour {
 	}
 	
 	IEnumerator timerUpdate(System.Object indexObject){
-		float learpTime = 0;
+		float lerpTime = 0;
 		int index = (int) indexObject;
 		float duration = powerUpDurations[index];
-		// Despite its name this holds the end time. learpTime runs from 1 down to 0 over the
-		// duration, e.g. halfway through a 10 s run it is 0.5.
-		float startTime = Time.time + duration;
-		Transform timerTransfomr = buttonTlist[index+1].parent.Find("Timer");
-		Material ButtonTimeMat = timerTransfomr.Find("TimerFrame").GetComponent<MeshRenderer>().material;
+		// lerpTime runs from 1 down to 0 over the duration, e.g. halfway through a 10 s run it is 0.5.
+		float endTime = Time.time + duration;
+		Transform timerTransform = buttonTlist[index+1].parent.Find("Timer");
+		Material ButtonTimeMat = timerTransform.Find("TimerFrame").GetComponent<MeshRenderer>().material;
 		toggleButton(index+1);
 		while(true){
 			yield return new WaitForFixedUpdate();
-			learpTime = (startTime - Time.time) / duration;
-			Vector3 scaleHolder = timerTransfomr.localScale;
-			scaleHolder.x = learpTime; ButtonTimeMat.mainTextureScale = new Vector2(learpTime,1);
-			timerTransfomr.localScale = scaleHolder;
-			// The bar keeps shrinking until learpTime reaches 0 or below; then the powerup ends
+			lerpTime = (endTime - Time.time) / duration;
+			Vector3 scaleHolder = timerTransform.localScale;
+			scaleHolder.x = lerpTime; ButtonTimeMat.mainTextureScale = new Vector2(lerpTime,1);
+			timerTransform.localScale = scaleHolder;
+			// The bar keeps shrinking until lerpTime reaches 0 or below; then the powerup ends
 			// and the button is enabled again.
-			if(learpTime <= 0){
+			if(lerpTime <= 0){
 				PlayerMovements_H.deActivatePowerUp(index);
 				toggleButton(index + 1);
 				break;

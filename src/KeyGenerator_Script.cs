@@ -26,7 +26,7 @@ public class KeyGenerator_Script : MonoBehaviour {
 	Transform Player;
 
 
-	int goldKeyPoll=10;
+	int goldKeyIndex=10;
 
 	int goldkeyRangeGap=200;
 
@@ -74,12 +74,12 @@ public class KeyGenerator_Script : MonoBehaviour {
 
 		// With a minimum of 200 above a maximum of 50, Random.Range still returns a value between
 		// 50 and 200.
-		goldKeyPoll = Random.Range(goldkeyRangeGap,50)+startIndex;
+		goldKeyIndex = Random.Range(goldkeyRangeGap,50)+startIndex;
 		Transform goldKey = Instantiate(GoldKeyPrefab) as Transform;
 		goldKey.parent = transform;
 		// The modulo wraps the gold key index back to the first points.
-		goldKey.position = kPList_p[goldKeyPoll%kPList_p.Length];
-		goldKey.rotation = kPList_q[goldKeyPoll%kPList_p.Length];
+		goldKey.position = kPList_p[goldKeyIndex%kPList_p.Length];
+		goldKey.rotation = kPList_q[goldKeyIndex%kPList_p.Length];
 	}
 	
 	public void updatekye(Transform k)
@@ -103,9 +103,9 @@ public class KeyGenerator_Script : MonoBehaviour {
 	{
 		if(getKeyType(k)==KeyType.Gold)
 		{
-			goldKeyPoll+= Random.Range(goldkeyRangeGap,50);
-			k.position = kPList_p[goldKeyPoll%kPList_p.Length];
-			k.rotation = kPList_q[goldKeyPoll%kPList_p.Length];
+			goldKeyIndex+= Random.Range(goldkeyRangeGap,50);
+			k.position = kPList_p[goldKeyIndex%kPList_p.Length];
+			k.rotation = kPList_q[goldKeyIndex%kPList_p.Length];
 		}
 		else
 		{

@@ -25,15 +25,14 @@ public class StatsScreen_Script : MonoBehaviour
         {
             t.text ="1000";
         }
-        int index = 0;
+        int totalKeysagg = PlayerPrefs.GetInt("totalKeysagg");
 
-        StatsTextList[0].text = (PlayerPrefs.GetInt("GamesPlayed")).ToString();
-        StatsTextList[1].text =( PlayerPrefs.GetInt("TotalDistance")).ToString();
-        // The assignment inside the expression keeps the key total for the next line.
-        StatsTextList[2].text = ((index = PlayerPrefs.GetInt("totalKeysagg"))).ToString();
+        StatsTextList[0].text = PlayerPrefs.GetInt("GamesPlayed").ToString();
+        StatsTextList[1].text = PlayerPrefs.GetInt("TotalDistance").ToString();
+        StatsTextList[2].text = totalKeysagg.ToString();
         // Shows the keys still short of 100000; e.g. 2500 collected shows 97500, and past 100000
         // it goes negative.
-        StatsTextList[3].text = (100000-index).ToString();
+        StatsTextList[3].text = (100000-totalKeysagg).ToString();
     }
 	
 	void Update ()

@@ -160,11 +160,11 @@ public class TutorialScript : MonoBehaviour {
 			else if(scrollFlag==2)
 			{
 
-				float currentMousePosiiton = Input.mousePosition.x;
+				float currentMousePosition = Input.mousePosition.x;
 
 				// A drag across the full screen height moves the group 20 units, so swipe distance
 				// does not depend on resolution.
-				wantedTransformPosition = startingTransformPosition - (startingMousePosition - currentMousePosiiton) * 20f/Screen.height;
+				wantedTransformPosition = startingTransformPosition - (startingMousePosition - currentMousePosition) * 20f/Screen.height;
 
 				// While dragging the group may overshoot by 2 units at either end; the rest target
 				// is clamped to the exact range.
