@@ -122,12 +122,12 @@ public class DeathScreen_Script : MonoBehaviour {
 		if(index == 2){ //facebook
 			print("FaceBook");
 			if(pluginManager != null)
-				pluginManager.PostFacebookMassage("Collected "+ GameController_script.instance.star + " keys and earned "+starsCollected+" stars.");
+				pluginManager.PostFacebookMessage("Collected "+ GameController_script.instance.star + " keys and earned "+starsCollected+" stars.");
 		}
 		if(index == 3){ //twitter
 			print("Twitter");
 			if(pluginManager != null)
-				pluginManager.PostTwitterMassage("Collected "+ GameController_script.instance.star + " keys and earned "+starsCollected+" stars");
+				pluginManager.PostTwitterMessage("Collected "+ GameController_script.instance.star + " keys and earned "+starsCollected+" stars");
 		}
 	}
 	

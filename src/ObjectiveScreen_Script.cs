@@ -31,7 +31,7 @@ public class ObjectiveScreen_Script : MonoBehaviour
 	/// Refreshes the key counter when the screen is shown again, since Start runs only once.
 	/// </summary>
 	public void init () {
-		setTotalKyes ();
+		setTotalKeys ();
 	}
 
     void Start()
@@ -63,13 +63,13 @@ public class ObjectiveScreen_Script : MonoBehaviour
         }
         // Must run after levelsGroups and PowerupSlots are filled, because setStars indexes both.
         setStars(menuSelectScript_H.runnersList[0]);
-        setTotalKyes();
+        setTotalKeys();
     }
     /// <summary>
     /// Writes the key total to PlayerPrefs on every refresh, so each purchase is persisted as soon
     /// as the label updates.
     /// </summary>
-    void setTotalKyes()
+    void setTotalKeys()
     {
         transform.Find("Keys/Visual/keys").GetComponent<TextMesh>().text = menuSelectScript_H.controller.totalKeys +"";
         PlayerPrefs.SetInt("TotalKeys", menuSelectScript_H.controller.totalKeys);
@@ -292,7 +292,7 @@ public class ObjectiveScreen_Script : MonoBehaviour
             menuSelectScript_H.controller.totalKeys -= 100;
             r.runnerLooked = false;
             r.save();
-            setTotalKyes();
+            setTotalKeys();
             // Re-runs the layout so the power-up panel and bars move to the unlocked state.
             setScrollGroup(scrollIndex);
         }
@@ -311,7 +311,7 @@ public class ObjectiveScreen_Script : MonoBehaviour
             // units off to the side.
             levelsGroups[l].Find("play/Visual/ButtonText").localPosition = Vector3.zero;
             levelsGroups[l].Find("play/Visual/UnlockButton").localPosition = new Vector3(500, 0, 0);
-            setTotalKyes();
+            setTotalKeys();
         }
     }
     void BuyPowerUp(int powerupIndex)
@@ -323,7 +323,7 @@ public class ObjectiveScreen_Script : MonoBehaviour
             menuSelectScript_H.controller.totalKeys -= PowerupPriceList[powerupIndex];
             hcontroller_script.powerupCount[powerupIndex] += PowerupBundleAmountList[powerupIndex];
             hcontroller_script.savePowerups();
-            setTotalKyes();
+            setTotalKeys();
             PowerupSlots[powerupIndex].text = hcontroller_script.powerupCount[powerupIndex] + "";
         }
     }

@@ -23,14 +23,14 @@ public class PluginManager : MonoBehaviour {
 		PlayerPrefs.Save();
 		StoreScreen_Script store = FindObjectOfType<StoreScreen_Script>();
 		if(store != null)
-			store.setTotalKyesDisplay();
+			store.setTotalKeysDisplay();
 	}
 
-	public void PostFacebookMassage(string message){
+	public void PostFacebookMessage(string message){
 		FacebookCombo.post(message);
 	}
 
-	public void PostTwitterMassage(string message){
+	public void PostTwitterMessage(string message){
 		TwitterCombo.post(message);
 	}
 }

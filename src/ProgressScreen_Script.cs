@@ -21,7 +21,7 @@ public class ProgressScreen_Script : MonoBehaviour
     private int[] LevelsUnlockCost = new int[] {100,200,300,400,500};
 
 	public void init () {
-		setTotalKyes ();
+		setTotalKeys ();
 	}
 
     void Start()
@@ -34,12 +34,12 @@ public class ProgressScreen_Script : MonoBehaviour
             print(levelsGroups[i].name);
         }
         setStars(menuSelectScript_H.runnersList[0]);
-        setTotalKyes();
+        setTotalKeys();
     }
     /// <summary>
     /// Also saves the key total on each refresh, matching ObjectiveScreen_Script.
     /// </summary>
-    void setTotalKyes()
+    void setTotalKeys()
     {
         transform.Find("Keys/Visual/keys").GetComponent<TextMesh>().text = menuSelectScript_H.controller.totalKeys +"";
         PlayerPrefs.SetInt("TotalKeys", menuSelectScript_H.controller.totalKeys);

@@ -21,7 +21,7 @@ public class StoreScreen_Script : MonoBehaviour {
 		if(GameObject.Find("PluginManager"))
 			hPluginManager= GameObject.Find("PluginManager").GetComponent<PluginManager>();
 
-		setTotalKyesDisplay();
+		setTotalKeysDisplay();
 		if(hPluginManager!=null && hPluginManager.keyList.Length!=0)
 		{
 			// Index 0 is the back button, so store button i shows offer i-1 from the plugin's key
@@ -36,7 +36,7 @@ public class StoreScreen_Script : MonoBehaviour {
 
 	public void init()
 	{
-		setTotalKyesDisplay();
+		setTotalKeysDisplay();
 	}
 
 	// Update is called once per frame
@@ -189,7 +189,7 @@ public class StoreScreen_Script : MonoBehaviour {
 	}
 
 
-	public void setTotalKyesDisplay()
+	public void setTotalKeysDisplay()
 	{
 
 		transform.Find("CurrentKyes/kyes").GetComponent<TextMesh>().text = menuSelectScript_H.controller.totalKeys+"";
